@@ -5,6 +5,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+
+// The tests read the scene's objects, such as a copy that Instantiate made.
+[assembly: InternalsVisibleTo("Tests")]
 
 namespace UnityEngine
 {

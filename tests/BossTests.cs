@@ -178,6 +178,8 @@ public class BossTests
 
         spawn.TurnOff();
         Assert.False(rock.gameObject.activeSelf);
+        spawn.Attack();
+        Assert.False(rock.rb.isKinematic);
     }
 
     [Fact]
@@ -266,11 +268,13 @@ public class BossTests
         Engine.NewScene();
         AhScullSpawn spawn = Scene.Make<AhScullSpawn>();
         spawn.spawnpoint = new GameObject("spawn point").transform;
+        spawn.spawnpoint.position = new Vector3(1, 2, 0);
         spawn.all_objects = Enumerable.Range(0, 5).Select(i => new GameObject("skull " + i)).ToArray();
         Engine.Tick();
         for (int i = 0; i < 5; i++)
             spawn.Attack();
         Assert.Equal(new[] { false, true, true, true, true }, spawn.all_objects.Select(s => s.activeSelf));
+        Assert.All(spawn.all_objects.Skip(1), s => Assert.Equal(new Vector3(1, 2, 0), s.transform.position));
         spawn.Attack();
         Assert.Equal(new[] { true, false, true, true, true }, spawn.all_objects.Select(s => s.activeSelf));
     }

@@ -18,6 +18,7 @@ public class StageTests
         flag.nextStage = new GameObject("next stage");
         flag.nextStage.SetActive(false);
         Engine.Tick();
+        Assert.False(flag.uiFlag.activeSelf);
 
         flag.MinusCoin();
         Assert.Equal("0", flag.coinsLabel.text);

@@ -28,6 +28,9 @@ public class TrapTests
         Assert.Equal(2, acid.source.oneShots.Count);
         Assert.All(acid.source.oneShots, c => Assert.StartsWith("acid", c.name));
         Assert.Equal("qua", frog.source.oneShots.Single().name);
+        acid.min = acid.max = 0;
+        Engine.Tick(100);
+        Assert.Equal(6, acid.source.oneShots.Select(c => c.name).Distinct().Count());
     }
 
     [Fact]
@@ -75,6 +78,7 @@ public class TrapTests
         Assert.Equal(new Vector3(0, 0, 0), indian.transform.position);
         Assert.False(indian.dead);
         Assert.True(indian.anim.enabled && indian.circcol.enabled);
+        Assert.Equal(RigidbodyConstraints2D.FreezeRotation, indian.rb.constraints);
     }
 
     [Fact]
@@ -98,6 +102,9 @@ public class TrapTests
         Assert.True(trigger.rock2.activeSelf);
         Assert.False(trigger.rock1.activeSelf);
         Assert.Equal(new Vector3(4, 1, 0), trigger.rock2.transform.position);
+        trigger.gameObject.SendMessage("OnTriggerEnter2D", Scene.Contact("hit2"));
+        Assert.True(trigger.rock1.activeSelf);
+        Assert.False(trigger.rock2.activeSelf);
     }
 
     [Fact]
@@ -110,6 +117,7 @@ public class TrapTests
         thrower.papa = thrower.gameObject;
         thrower.droticPoint = new GameObject("point").transform;
         thrower.droticPoint.position = new Vector3(2, 1, 0);
+        thrower.droticPoint.rotation = Quaternion.AngleAxis(30, Vector3.forward);
         DroticFly dart = Scene.Make<DroticFly>("dart", 0, -50);
         dart.rb = Scene.Add<Rigidbody2D>(dart);
         dart.rb.gravityScale = 0;
@@ -123,7 +131,7 @@ public class TrapTests
         GameObject shot = Engine.objects.Last();
         Assert.Equal(new Vector3(2, 1, 0), shot.transform.position);
         Assert.Equal("drotic", aud.other.oneShots.Last().name);
-        Assert.Equal(1, shot.transform.right.x, 3);
+        Assert.Equal(0.5f, shot.transform.right.y, 3);
         Engine.Tick(10);
         Assert.True(shot.transform.position.x < 2);
         Assert.True(destroyer.gameObject != null);
@@ -160,6 +168,9 @@ public class TrapTests
         }
         Assert.All(box.stones, s => Assert.True(s.activeSelf));
         Assert.Equal(3, aud.other.oneShots.Count(c => c.name == "swish"));
+        box.stones[0].SetActive(false);
+        Engine.Tick(100);
+        Assert.True(box.stones[0].activeSelf);
     }
 
     [Fact]
@@ -191,6 +202,9 @@ public class TrapTests
         Engine.Tick(30);
         Assert.True(near.ps.isPlaying);
         Assert.Equal("instmeteor", aud.other.oneShots.Last().name);
+        near.ps.Stop();
+        Engine.Tick(10);
+        Assert.False(near.ps.isPlaying);
     }
 
     [Fact]

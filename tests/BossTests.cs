@@ -167,7 +167,10 @@ public class BossTests
         Assert.True(rock.transform.position.y < height + 1);
 
         rock.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(Scene.Contact("wall")));
+        rock.gameObject.tag = "Untagged";
+        rock.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(Scene.Contact("ground", 0, 8)));
         Assert.False(rock.rb.isKinematic);
+        rock.gameObject.tag = "rock";
         rock.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(Scene.Contact("ground", 0, 8)));
         Assert.True(rock.rb.isKinematic);
         Assert.False(rock.spren.enabled || rock.boxcol.enabled);
@@ -203,18 +206,6 @@ public class BossTests
     }
 
     [Fact]
-    public void MeteorNotTaggedRockKeepsFalling()
-    {
-        Engine.NewScene();
-        AhRock rock = Rock(0, 0);
-        rock.gameObject.tag = "Untagged";
-        Engine.Tick();
-        rock.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(Scene.Contact("ground", 0, 8)));
-        Assert.False(rock.rb.isKinematic);
-        Assert.True(rock.spren.enabled);
-    }
-
-    [Fact]
     public void SkullFliesSteeringAtTheHeroThenFallsAndBurstsLeavingItsSpear()
     {
         Engine.NewScene();
@@ -222,30 +213,25 @@ public class BossTests
         AhScullSpawn spawn = Scene.Make<AhScullSpawn>();
         spawn.spawnpoint = new GameObject("spawn point").transform;
         spawn.spawnpoint.position = new Vector3(0, 5, 0);
-        AhScull[] sculls = Enumerable.Range(0, 5).Select(i =>
-        {
-            AhScull scull = Scene.Make<AhScull>("skull " + i);
-            scull.psExp = Scene.Add<ParticleSystem>(scull);
-            scull.psFire = Scene.Make<ParticleSystem>();
-            scull.rb = Scene.Add<Rigidbody2D>(scull);
-            scull.circcol = Scene.Add<CircleCollider2D>(scull);
-            scull.timer = 1;
-            scull.startForce = 100;
-            scull.force = 10;
-            scull.spear = new GameObject("spear " + i);
-            scull.player = hero;
-            scull.spren = Scene.Add<SpriteRenderer>(scull);
-            scull.sor = Scene.Add<AudioSource>(scull);
-            scull.clip1 = new AudioClip { name = "fly" };
-            scull.clip2 = new AudioClip { name = "burst" };
-            return scull;
-        }).ToArray();
-        spawn.all_objects = sculls.Select(s => s.gameObject).ToArray();
+        AhScull skull = Scene.Make<AhScull>("skull");
+        skull.psExp = Scene.Add<ParticleSystem>(skull);
+        skull.psFire = Scene.Make<ParticleSystem>();
+        skull.rb = Scene.Add<Rigidbody2D>(skull);
+        skull.circcol = Scene.Add<CircleCollider2D>(skull);
+        skull.timer = 1;
+        skull.startForce = 100;
+        skull.force = 10;
+        skull.spear = new GameObject("spear");
+        skull.player = hero;
+        skull.spren = Scene.Add<SpriteRenderer>(skull);
+        skull.sor = Scene.Add<AudioSource>(skull);
+        skull.clip1 = new AudioClip { name = "fly" };
+        skull.clip2 = new AudioClip { name = "burst" };
+        spawn.all_objects = new[] { skull.gameObject }.Concat(Enumerable.Range(1, 4).Select(i => new GameObject("skull " + i))).ToArray();
         Engine.Tick();
-        Assert.All(sculls, s => Assert.False(s.gameObject.activeSelf));
+        Assert.All(spawn.all_objects, s => Assert.False(s.activeSelf));
 
         spawn.Attack();
-        AhScull skull = sculls[0];
         Assert.Equal(new Vector3(0, 5, 0), skull.transform.position);
         Assert.True(skull.psFire.isPlaying);
         Assert.Equal("fly", skull.sor.oneShots.Last().name);

@@ -214,7 +214,7 @@ static class Program
         for (int i = 0; i < 3; i++)
         {
             boss.gameObject.SendMessage("OnTriggerEnter2D", hit2);
-            Say($"5. hit2 on Ah Puch: hp {boss.hp}, state {boss.state}, animation {boss.anim.lastPlayed ?? "-"}, sound {boss.sor.oneShots.Last().name}");
+            Say($"{(i == 0 ? "5." : "  ")} hit2 on Ah Puch: hp {boss.hp}, state {boss.state}, animation {boss.anim.lastPlayed ?? "-"}, sound {boss.sor.oneShots.Last().name}");
             boss.gameObject.SendMessage("SetDamageble");
             Engine.Tick(10);
         }

@@ -19,6 +19,7 @@ public class StageTests
         flag.nextStage.SetActive(false);
         Engine.Tick();
         Assert.False(flag.uiFlag.activeSelf);
+        Assert.Equal(("1", "1"), (flag.coinsLabel.text, flag.enemiesLabel.text));
 
         flag.MinusCoin();
         Assert.Equal("0", flag.coinsLabel.text);

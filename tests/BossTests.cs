@@ -261,7 +261,10 @@ public class BossTests
             spawn.Attack();
         Assert.Equal(new[] { false, true, true, true, true }, spawn.all_objects.Select(s => s.activeSelf));
         Assert.All(spawn.all_objects.Skip(1), s => Assert.Equal(new Vector3(1, 2, 0), s.transform.position));
-        spawn.Attack();
-        Assert.Equal(new[] { true, false, true, true, true }, spawn.all_objects.Select(s => s.activeSelf));
+        for (int free = 1; free <= 5; free++)
+        {
+            spawn.Attack();
+            Assert.Equal(Enumerable.Range(0, 5).Select(i => i != free % 5), spawn.all_objects.Select(s => s.activeSelf));
+        }
     }
 }

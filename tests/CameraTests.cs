@@ -26,6 +26,7 @@ public class CameraTests
         Assert.Equal(new Vector3(1, 2, -10), intro.transform.position);
         Engine.Tick(170);
         Assert.True(intro.cam.orthographicSize > 7);
+        Assert.InRange(intro.cam.transform.localScale.x, 1.001f, 1.1f);
         Engine.Tick(10);
         Assert.Equal(7, intro.cam.orthographicSize);
         Assert.Equal(new Vector3(1, 1, 1), intro.cam.transform.localScale);

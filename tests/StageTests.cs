@@ -36,6 +36,7 @@ public class StageTests
         Assert.Equal("enterflag", aud.gg.oneShots.Last().name);
         Assert.True(flag.particles.activeSelf);
         Assert.True(flag.anim.GetBool("clear"));
+        Assert.False(flag.enemyParticles.activeSelf || flag.coinParticles.activeSelf || flag.uiFlag.activeSelf);
         Assert.True(hero.notfree && hero.movin);
         Assert.Equal(1, hero.goright);
         Assert.True(flag.nextStage.activeSelf);

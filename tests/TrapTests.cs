@@ -39,7 +39,7 @@ public class TrapTests
         Engine.NewScene();
         Aud aud = Scene.Aud();
         Flag flag = Scene.Flag(Scene.Hero(), 1, 0);
-        BigIndian indian = Scene.Make<BigIndian>("Indian");
+        BigIndian indian = Scene.Make<BigIndian>("Indian", 1);
         indian.speed = 5;
         indian.distX = -2;
         indian.isFacingLeft = true;
@@ -48,15 +48,15 @@ public class TrapTests
         indian.anim = Scene.Add<Animator>(indian);
         indian.circcol = Scene.Add<BoxCollider2D>(indian);
         indian.flagscr = flag;
-        float left = 0, right = -2;
+        float left = 1, right = -1;
         for (int frame = 0; frame < 100; frame++)
         {
             Engine.Tick();
             left = Math.Min(left, indian.transform.position.x);
             right = Math.Max(right, indian.transform.position.x);
         }
-        Assert.InRange(left, -2.2f, -1.8f);
-        Assert.InRange(right, -0.2f, 0.2f);
+        Assert.InRange(left, -1.2f, -0.8f);
+        Assert.InRange(right, 0.8f, 1.2f);
 
         float pushed = indian.rb.velocity.x;
         indian.gameObject.SendMessage("OnTriggerEnter2D", Scene.Contact("hit3", indian.transform.position.x - 1));
@@ -75,10 +75,15 @@ public class TrapTests
         Assert.False(indian.gameObject.activeSelf);
 
         indian.gameObject.SetActive(true);
-        Assert.Equal(new Vector3(0, 0, 0), indian.transform.position);
+        Assert.Equal(new Vector3(1, 0, 0), indian.transform.position);
         Assert.False(indian.dead);
         Assert.True(indian.anim.enabled && indian.circcol.enabled);
         Assert.Equal(RigidbodyConstraints2D.FreezeRotation, indian.rb.constraints);
+        indian.teleport = true;
+        indian.gameObject.SetActive(false);
+        indian.transform.position = new Vector3(4, 0, 0);
+        indian.gameObject.SetActive(true);
+        Assert.Equal(new Vector3(4, 0, 0), indian.transform.position);
     }
 
     [Fact]

@@ -207,7 +207,7 @@ static class Program
                 Say($"   {attack}: skulls active {boss.ahscullsp.all_objects.Count(s => s.activeSelf)}, skull particles {boss.scullPS.isPlaying}");
             }
         }
-        Say($"   meteors burst on the ground: {aud.other.oneShots.Count(c => c.name == "expmeteor")}; the camera shakes around its rest: at {cam.transform.position}");
+        Say($"   meteors burst on the ground: {aud.other.oneShots.Count(c => c.name == "expmeteor")}; camera at {cam.transform.position}");
 
         Collider2D hit2 = Add<BoxCollider2D>("hero's staff", boss.transform.position.x - 1);
         hit2.gameObject.tag = "hit2";

@@ -79,7 +79,7 @@ namespace UnityEngine
         public string name { get; set; }
         internal bool destroyed;
 
-        static bool Gone(Object o) => (object)o == null || o.destroyed || o is Component c && c.gameObject.destroyed;
+        static bool Gone(Object o) => (object)o == null || o.destroyed;
 
         /// <summary>A destroyed object compares equal to null, as in the engine.</summary>
         public static bool operator ==(Object a, Object b) => Gone(a) ? Gone(b) : (object)a == (object)b;
@@ -145,8 +145,6 @@ namespace UnityEngine
         {
             T component = new T { gameObject = this };
             components.Add(component);
-            if (Engine.loaded && activeInHierarchy && component is MonoBehaviour script)
-                script.Wake();
             return component;
         }
 

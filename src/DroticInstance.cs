@@ -10,7 +10,7 @@ public class DroticInstance : MonoBehaviour {
 
 	public void Shot()
 	{
-		GameObject droticShot = Instantiate (drotic, droticPoint.position, Quaternion.identity) as GameObject;
+		GameObject droticShot = Instantiate (drotic, droticPoint.position, Quaternion.identity);
 		Aud.Drotik ();
 		// The dart's facing follows the sign of papa's x scale; a negative scale also overrides
 		// its rotation.

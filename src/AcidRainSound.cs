@@ -15,7 +15,7 @@ public class AcidRainSound : MonoBehaviour {
 
     public AudioSource source;
 
-    private int x;
+    private int clipNumber;
     public float min;
     public float max;
 
@@ -36,8 +36,8 @@ public class AcidRainSound : MonoBehaviour {
     {
         // Random.Range with ints excludes the upper bound, so this yields 1 to 6, one per case
         // below.
-        x = Random.Range(1, 7);
-        switch(x)
+        clipNumber = Random.Range(1, 7);
+        switch(clipNumber)
         {
             case 1:
                 source.PlayOneShot(acid1);

@@ -23,7 +23,7 @@ public class AhScull : MonoBehaviour {
     bool fly;
 
     Vector2 _direction;
-    Vector2 _plaerPosition;
+    Vector2 _playerPosition;
     float _angle;
     public SpriteRenderer spren;
 
@@ -72,8 +72,8 @@ public class AhScull : MonoBehaviour {
 
             rb.AddRelativeForce(new Vector2(-force, 0));
             // Aims 1.5 units above the player's pivot.
-            _plaerPosition = player.transform.position + new Vector3(0, 1.5f, 0);
-            _direction = (_plaerPosition - (Vector2)transform.position).normalized;
+            _playerPosition = player.transform.position + new Vector3(0, 1.5f, 0);
+            _direction = (_playerPosition - (Vector2)transform.position).normalized;
             // Adding 180 degrees points local -x at the target, matching the negative forces.
             _angle = Mathf.Atan2(_direction.y, _direction.x) * Mathf.Rad2Deg + 180;
             transform.rotation = Quaternion.AngleAxis(_angle, Vector3.forward);

@@ -70,7 +70,7 @@ public class AhPuch : MonoBehaviour {
 
                     if (i == 0)
                     {
-                        // The animation presumably fires the animation-event methods below
+                        // The animations fire the animation-event methods below
                         // (PreStaffAttack, StaffAttack, ScullAttack).
                         anim.Play("AhStaffAttack");
                     }
@@ -138,7 +138,7 @@ public class AhPuch : MonoBehaviour {
 
 
     /// <summary>
-    /// Not called here; likely an animation event that re-arms damage after the hit animation.
+    /// Animation event that re-arms damage after the hit animation.
     /// </summary>
     private void SetDamageble()
     {
